@@ -244,6 +244,7 @@ public class GestorCosas : MonoBehaviour {
 	void Start()
 	{
 		Logo.enabled = true;
+		Purchaser.Instance.miGestor = this; //el Purchaser que sigue entre escenas avisa en esta
 		//crea el pj sorteado o el seleccionado
 		if (randomizado == 1)
 		{ 

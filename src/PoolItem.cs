@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base de los objetos que se sacan de las pools de PoolManager.
+/// </summary>
+public class PoolItem : MonoBehaviour {
+}
