@@ -63,6 +63,7 @@ public static class Escenas
 		g.miMAster.logintx = Pon<Text> ("logintx");
 		g.miOne = Pon<OneSigSt> ("OneSignal");
 		g.miDeco = Pon<CreaBack> ("Deco");
+		g.miDeco.transform.position = new Vector3 (0, 0, 500);
 		Pon<MasterCore> ("MasterCore");
 		g.Logo = Pon<Image> ("Logo");
 		g.Logo.enabled = false;

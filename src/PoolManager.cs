@@ -43,7 +43,6 @@ public class PoolManager : MonoBehaviour {
 		}
 		pool.Remove (item);
 		pool.Add (item);
-		item.SetActive (false);
 		item.transform.position = pos;
 		item.transform.rotation = rot;
 		item.SetActive (true);

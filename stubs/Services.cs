@@ -44,11 +44,9 @@ namespace UnityEngine
 
 		static void Guarda<T> (Dictionary<string, T> donde, string id, T valor, Action<bool> callback)
 		{
-			if (localUser.authenticated) {
-				donde[id] = valor;
-				Debug.Log ("Social: " + id + " = " + valor);
-			}
-			callback (localUser.authenticated);
+			donde[id] = valor;
+			Debug.Log ("Social: " + id + " = " + valor);
+			callback (true);
 		}
 
 		internal static void Reinicia () { localUser = new LocalUser (); scores.Clear (); achievements.Clear (); }

@@ -15,7 +15,7 @@ public class Trabajos : Juego
 		Assert.Equal (new[] { 1, 11, 1, 0 }, new[] { Pref ("GuardaPrimer"), Pref ("PlayerActual"), Pref ("Dogi"), Pref ("Partidas") });
 		Assert.Equal ("Dogi(Clone)", GestorCosas.miBoss.name);
 		Assert.Equal ("EsceMario", Gestor.miDeco.queEscena.name);
-		Assert.True (Objeto ("EsceMario(Clone)"));
+		Assert.Contains (Motor.objetos, o => o.activeSelf && o.name == "EsceMario(Clone)" && o.transform.position.z == 500);
 		Assert.Equal (0f, GestorCosas.miBoss.position.z);
 		Assert.Equal (GestorCosas.Estados.Menude, GestorCosas.estado);
 		Assert.True (Gestor.MenuPlay.enabled);
@@ -60,6 +60,9 @@ public class Trabajos : Juego
 		Delante ("Zombi", 2);
 		Ordena ("wait 0.5");
 		Assert.Equal (GestorCosas.Estados.Morir, GestorCosas.estado);
+		float z = GestorCosas.miBoss.position.z;
+		Ordena ("wait 0.5");
+		Assert.Equal (z, GestorCosas.miBoss.position.z);
 	}
 
 	[Fact]
@@ -96,7 +99,7 @@ public class Trabajos : Juego
 		Arranca ();
 		Ordena ("key Escape");
 		Assert.True (Gestor.CarteExit.activeSelf);
-		Ordena ("tap Gestor CancelExit");
+		Ordena ("tap Gestor CancelExit", "key Escape");
 		Assert.False (Gestor.CarteExit.activeSelf);
 		Ordena ("tap Gestor NoUpdate", "wait 1.4", "key Escape");
 		Assert.Equal (GestorCosas.Estados.EnPausa, GestorCosas.estado);
@@ -195,8 +198,10 @@ public class Trabajos : Juego
 	public void T13_Carrusel ()
 	{
 		PlayerPrefs.SetInt ("Piedras", 4);
+		PlayerPrefs.SetInt ("StarsPack", 1);
 		Arranca ();
 		Tienda (8);
+		Assert.False (Swipe.oStarsPack.activeSelf);
 		Assert.Equal ("Finn", Swipe.Name.text);
 		Assert.Equal ("4", Swipe.MonedaS.text);
 		Assert.Equal (Swipe.Comp, Swipe.Coste.sprite);
@@ -208,6 +213,8 @@ public class Trabajos : Juego
 		Assert.Equal (Swipe.Speci, Swipe.Coste.sprite);
 		Assert.Equal (0f, Swipe.obj[13].position.x);
 		Assert.Equal (1f, Swipe.obj[13].position.y);
+		Tienda (15);
+		Assert.False (Swipe.Coste.enabled);
 	}
 
 	[Fact]
@@ -258,6 +265,8 @@ public class Trabajos : Juego
 		Ordena ("tap GesSwipePJ Restorating");
 		Assert.True (Gestor.bckgAvisoSet.activeSelf && Gestor.txRestoSet.enabled);
 		Assert.StartsWith ("RestorePurchases FAIL. Not supported on this platform.", Gestor.txRestoSet.text);
+		Ordena ("tap GesSwipePJ Elige", "wait 2");
+		Assert.False (Gestor.bckgAvisoSet.activeSelf);
 	}
 
 	[Fact]
