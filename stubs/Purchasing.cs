@@ -7,9 +7,9 @@ using UnityEngine;
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable, NonConsumable }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
+	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public interface IStoreListener
 	{
@@ -30,7 +30,7 @@ namespace UnityEngine.Purchasing
 	public interface IAppleExtensions : IStoreExtension { void RestoreTransactions (Action<bool> callback); }
 	public interface IGooglePlayConfiguration { void SetPublicKey (string key); }
 
-	public class ProductDefinition { public string id, storeSpecificId; public ProductType type; }
+	public class ProductDefinition { public string id, storeSpecificId; }
 	public class Product { public ProductDefinition definition; public bool availableToPurchase; }
 	public class PurchaseEventArgs { public Product purchasedProduct; }
 
@@ -53,7 +53,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct (string id, ProductType type)
 		{
-			productos.todos.Add (new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type }, availableToPurchase = true });
+			productos.todos.Add (new Product { definition = new ProductDefinition { id = id, storeSpecificId = id }, availableToPurchase = true });
 			return this;
 		}
 	}
