@@ -37,12 +37,11 @@ public class GestorDatos : MonoBehaviour {
 	} 
 
 	/// <summary>
-	/// This run's points are saved and reported as they are. Nothing here compares them with an
-	/// earlier best.
+	/// The best of this run's points and the saved best is saved and reported.
 	/// </summary>
 	public void Mandar()
 	{
-		BestTop = MasterCore.misPtos;
+		BestTop = Math.Max (MasterCore.misPtos, PlayerPrefs.GetInt ("BestTop"));
 		PlayerPrefs.SetInt("BestTop",BestTop); 
 		Social.ReportScore(BestTop, "YOUR_LEADERBOARD_ID", (bool success) => {
 			// handle success or failure

@@ -75,6 +75,7 @@ public class ReplicaFondo : PoolItem {
 
 	void OnDisable (){
 		construyo = false;
+		CancelInvoke ("FalsoUpdate");
 
 	}
 		

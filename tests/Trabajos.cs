@@ -78,6 +78,9 @@ public class Trabajos : Juego
 		Assert.Equal (ptos, Social.scores["YOUR_LEADERBOARD_ID"]);
 		Assert.Equal ("1", OneSignal.tags["Partidas"]);
 		Assert.Equal (ptos.ToString (), OneSignal.tags["BestTop"]);
+		// una partida peor no borra el record
+		Ordena ("tap Gestor aMain", "wait 1", "tap Gestor NoUpdate", "tap Gestor Estadeando Morir");
+		Assert.Equal (ptos, Pref ("BestTop"));
 	}
 
 	[Fact]
@@ -279,6 +282,13 @@ public class Trabajos : Juego
 		Ordena ("wait 1");
 		Assert.Equal (z + 2 * 100.6f, Objeto ("ReplicaFondo").transform.position.z, 2);
 		Assert.Contains (Motor.objetos, o => o.activeSelf && o.name == "EsceMario(Clone)" && o.transform.position.x == -307);
+		// desactivado y activado otra vez, sigue a un piso cada 0.5 s
+		GameObject replica = Objeto ("ReplicaFondo");
+		replica.SetActive (false);
+		replica.SetActive (true);
+		z = replica.transform.position.z;
+		Ordena ("wait 1");
+		Assert.Equal (z + 2 * 100.6f, replica.transform.position.z, 2);
 	}
 
 	[Fact]
