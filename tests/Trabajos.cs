@@ -278,12 +278,12 @@ public class Trabajos : Juego
 		Arranca ();
 		Assert.Equal ("EsceMario", PlayerPrefs.GetString ("Fondo"));
 		Assert.Equal (5, Motor.objetos.Count (o => o.activeSelf && o.name == "EsceMario(Clone)" && o.transform.position.y == 10.3f));
-		float z = Objeto ("ReplicaFondo").transform.position.z;
+		GameObject replica = Objeto ("ReplicaFondo");
+		float z = replica.transform.position.z;
 		Ordena ("wait 1");
-		Assert.Equal (z + 2 * 100.6f, Objeto ("ReplicaFondo").transform.position.z, 2);
+		Assert.Equal (z + 2 * 100.6f, replica.transform.position.z, 2);
 		Assert.Contains (Motor.objetos, o => o.activeSelf && o.name == "EsceMario(Clone)" && o.transform.position.x == -307);
 		// desactivado y activado otra vez, sigue a un piso cada 0.5 s
-		GameObject replica = Objeto ("ReplicaFondo");
 		replica.SetActive (false);
 		replica.SetActive (true);
 		z = replica.transform.position.z;
