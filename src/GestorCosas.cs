@@ -27,7 +27,7 @@ public class GestorCosas : MonoBehaviour {
     /// Static counter that survives scene reloads. Each Start subtracts one, so the first ad is
     /// tried on the 15th load. After an ad is shown it restarts at 5.
     /// </summary>
-    public static int contadorAds = 15;
+    public static int contadorAds = contadorReset;
 
 
 
