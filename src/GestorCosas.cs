@@ -249,7 +249,6 @@ public class GestorCosas : MonoBehaviour {
 		if (randomizado == 1)
 		{ 
 			Sortea();
-			SlecPlayer = sorteo;
 			SlecPlayer = Instantiate(sorteo);
 		}
 		else

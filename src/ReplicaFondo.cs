@@ -24,7 +24,6 @@ public class ReplicaFondo : PoolItem {
 
 		PlayerNow = PlayerPrefs.GetInt ("PlayerActual");
 		//asignamos la posición a la variable
-		miTrans = GetComponent<Transform>();
 		miTrans = this.transform;
 		//recuperamos el fondo a instanciar
 		fondo = PlayerPrefs.GetString("Fondo");
