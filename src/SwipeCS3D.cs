@@ -28,18 +28,18 @@ public class SwipeCS3D : MonoBehaviour
     public GestorCosas miGestor;
     private Purchaser miPurch;
     int minePack;
-    int starsPAck;
+    int starsPack;
     public GameObject ominePack;
     public GameObject oStarsPack;
 
     void Awake()
     {
         minePack = PlayerPrefs.GetInt("MinePack");
-        starsPAck = PlayerPrefs.GetInt("StarsPack");
+        starsPack = PlayerPrefs.GetInt("StarsPack");
 
         // Packs already bought are hidden before the carousel is set up.
         if(minePack == 1) ominePack.SetActive(false);
-         if(starsPAck == 1) oStarsPack.SetActive(false);
+         if(starsPack == 1) oStarsPack.SetActive(false);
 
         miPurch = GameObject.Find("Compras").GetComponent<Purchaser>();
         PlayerPrefs.SetInt("Dogi",1);
@@ -93,7 +93,7 @@ public class SwipeCS3D : MonoBehaviour
            Coste.sprite = Nada;
        }
         // && binds tighter than ||, so each pack is checked only against its own purchase flag.
-        if(cogido == "MinePack" && minePack == 1 || cogido == "StarsPack" && starsPAck == 1)
+        if(cogido == "MinePack" && minePack == 1 || cogido == "StarsPack" && starsPack == 1)
             {
             Coste.enabled = false;
             }else{
