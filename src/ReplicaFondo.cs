@@ -57,7 +57,7 @@ public class ReplicaFondo : PoolItem {
 		//si construyo es true instanciamos la siguiente esceneta de fondo
 		if (construyo) {
 			Vector3 new_pos = new Vector3(-307,0,transform.position.z+siguimue);
-			PoolManager.Spawn(fondo, new_pos, Quaternion.Euler(0, 0, 0));
+			PoolManager.Spawn(fondo, new_pos, Quaternion.identity);
 			//desplazamos la posición para que no se solapen los fondos
 			miTrans.position = new Vector3(miTrans.position.x,miTrans.position.y,miTrans.position.z+siguimue); 
 
